@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using JaldaTec.GrantFrameworks;
+
+namespace AccessGrant
+{
+    /// <summary>
+    /// A two-dimensional map keyed by the string "x_y", for example 3 and 7 give "3_7".
+    /// </summary>
+    public class DicMatrix : IMatrix<PermissionSet, int, int>
+    {
+        Dictionary<string, PermissionSet> dic;
+
+        public DicMatrix()
+        {
+            dic = new Dictionary<string, PermissionSet>(); 
+        }
+
+        public PermissionSet this[int x, int y]
+        {
+            get
+            {
+                string key = GetKey(x, y);
+                // Reading a pair that was never set throws KeyNotFoundException instead of
+                // returning NotSet.
+                return dic[key];
+            }
+            set
+            {
+                string key = GetKey(x, y);
+                dic[key] = value;
+            }
+        }
+
+        private string GetKey(int x, int y)
+        {
+            string key = x + "_" + y;
+            return key;
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+
+namespace FAQFrameworks
+{
+    public class ValidateEventArgs : EventArgs
+    {
+        private ValidateList validates;
+        string messsge;
+        public ValidateEventArgs(ValidateList validates)
+        {
+            this.validates = validates;
+            IsValid = true;
+        }
+
+        public object Value
+        {
+            get
+            {
+                return validates.obj;
+            }
+        }
+
+        public bool IsValid
+        {
+            get;
+            set;
+        }
+
+        public bool Continue
+        {
+            get;
+            set;
+        }
+
+        public string Messsge
+        {
+            get
+            {
+                return this.messsge;
+            }
+            set
+            {
+                this.messsge = value;
+                if (!string.IsNullOrEmpty(value))
+                {
+                    validates.list.Add(value);
+                }
+            }
+        }
+    }
+}

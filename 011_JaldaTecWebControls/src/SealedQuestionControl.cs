@@ -1,0 +1,20 @@
+using System;
+using FAQFrameworks;
+using DTOFrameworks;
+
+namespace JaldaTec.Web.Controls
+{
+    /// <summary>
+    /// Shows page PageIndex of the current forum's sealed topics, 20 per page.
+    /// </summary>
+    public class SealedQuestionControl : DataElementControl
+    {
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+
+            TopicManager m = new TopicManager();
+            DataElement = m.ListTopicPage(FAQContext.Current.ForumId, TopicStatus.Sealed, FAQContext.Current.PageIndex, 20);
+        }
+    }
+}
