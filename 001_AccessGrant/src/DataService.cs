@@ -222,7 +222,7 @@ VALUES (?,?,?,?,?);";
                 parameter2.Value = e.Time.ToString();
 
                 DbParameter parameter3 = factory.CreateParameter();
-                parameter3.Value = e.Action;
+                parameter3.Value = e.IP;
 
                 DbParameter parameter4 = factory.CreateParameter();
                 parameter4.Value = e.Action;

@@ -10,7 +10,7 @@ using DTOFrameworks;
 using FAQFrameworks;
 using JaldaTec.GrantFrameworks;
 
-public partial class Account_DAOQuery : System.Web.UI.Page
+public partial class Account_DAOQueryPage : System.Web.UI.Page
 {
     protected HtmlTable aTable;
     private DaoPermissionQuery query;

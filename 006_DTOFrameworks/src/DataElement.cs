@@ -10,7 +10,7 @@ namespace DTOFrameworks
     /// Base for every element wrapper. By default an element is empty, has no value, rejects writes
     /// and yields an EmptyDataElement on reads, so subclasses override only what they support.
     /// </summary>
-    public abstract class DataElement : IDataElement
+    public abstract class DataElement : IDataElement, IConvertible
     {
         /// <summary>
         /// Two elements are equal when their wrapped values are equal; an empty element or one with

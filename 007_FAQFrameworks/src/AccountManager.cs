@@ -5,15 +5,13 @@ namespace FAQFrameworks {
     public class AccountManager {
 
         public DataTable ListAllAccount() {
-            var fs = PhysicalDataProvider.DataService;
             // Loads every row and column of t_Accounts each call, with no filtering or paging.
-            var dataTable = fs.FillTable("SELECT * FROM t_Accounts");
+            var dataTable = PhysicalDataProvider.DataService.FillTable("SELECT * FROM t_Accounts");
             return dataTable;
         }
 
         public IDataElement ListAll() {
-            var fs = PhysicalDataProvider.DataService;
-            var dataTable = fs.FillTable("SELECT * FROM t_Accounts");
+            var dataTable = PhysicalDataProvider.DataService.FillTable("SELECT * FROM t_Accounts");
             return new DataTableDataElement(dataTable);
         }
 

@@ -14,7 +14,7 @@ namespace JaldaTec.Web.Controls
             base.OnInit(e);
 
             TopicManager m = new TopicManager();
-            DataElement = m.ListTopicPage(FAQContext.Current.ForumId, TopicStatus.Public, FAQContext.Current.PageIndex, 20);
+            DataElement = m.ListTopicPage(FAQContext.Current.ForumId, TopicStatus.Asked, FAQContext.Current.PageIndex, 20);
         }
     }
 }

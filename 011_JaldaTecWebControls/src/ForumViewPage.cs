@@ -16,7 +16,7 @@ namespace JaldaTec.Web.Controls
 
             TopicManager topicMgr = new TopicManager();
             FAQContext context = FAQContext.Current;
-            int topicCount = topicMgr.CountForumTopic(context.ForumId, TopicStatus.Doing);
+            int topicCount = topicMgr.CountForumTopic(context.ForumId, TopicStatus.Asked);
             // Ceiling division at 20 topics per page, e.g. 45 topics give 2 plus 1 = 3 pages,
             // numbered 0 to 2.
             int pages = topicCount / 20;

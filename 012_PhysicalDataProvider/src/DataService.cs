@@ -65,9 +65,9 @@ namespace PhysicalDataProvider
             DbParameter parameterForumId = factory.CreateParameter();
             // The forum id must convert to an int, or the save fails before any database work.
             parameterForumId.Value = Convert.ToInt32(topic["@ForumId"]);
-            TopicStatus status = TopicStatus.Posted;
+            TopicStatus status = TopicStatus.Asked;
             // Status is Sealed only when the attribute is non-empty and equals "sealed"; anything
-            // else, including a missing value, stores Posted.
+            // else, including a missing value, stores Asked.
             if (!topic["@status"].IsEmpty && topic["@status"].Equals("sealed"))
                 status = TopicStatus.Sealed;
             //参数Status
@@ -118,7 +118,7 @@ namespace PhysicalDataProvider
             parameterContent.Value = content;
             DbParameter parameterForumId = factory.CreateParameter();
             parameterForumId.Value = Convert.ToInt32(topic["@ForumId"]);
-            TopicStatus status = TopicStatus.Posted;
+            TopicStatus status = TopicStatus.Asked;
             if (!topic["@status"].IsEmpty && topic["@status"].Equals("sealed"))
                 status = TopicStatus.Sealed;
             DbParameter parameterStatus = factory.CreateParameter();
@@ -158,7 +158,7 @@ VALUES (?,?,?,?,?);";
                 // current culture.
                 parameters1.Value = e.Time.ToString();
                 DbParameter parameters2 = factory.CreateParameter();
-                parameters2.Value = e.Action;
+                parameters2.Value = e.IP;
                 DbParameter parameters3 = factory.CreateParameter();
                 parameters3.Value = e.Action;
                 DbParameter parameters4 = factory.CreateParameter();
