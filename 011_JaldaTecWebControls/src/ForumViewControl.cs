@@ -5,7 +5,7 @@ using DTOFrameworks;
 namespace JaldaTec.Web.Controls
 {
     /// <summary>
-    /// Shows page PageIndex of the current forum's public topics, 20 per page.
+    /// Shows page PageIndex of the current forum's asked topics, 20 per page.
     /// </summary>
     public class ForumViewControl : DataElementControl
     {
