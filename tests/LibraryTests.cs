@@ -59,6 +59,7 @@ public class LibraryTests
         Assert.Equal(5, pager.Count);
         Assert.Equal(3, pager.PageCount);
         Assert.Equal(new[] { 30, 40 }, pager.ListPage(1));
+        Assert.Equal(new[] { 50 }, pager.ListPage(2));
     }
 
     [Fact]

@@ -55,13 +55,14 @@ public class StartTests
     public void AskingAQuestionStoresTheTopicAndItsEventAndOpensIt()
     {
         Browser browser = site.Visitor("carol", "carol123");
-        browser.Post("/AskQuestion.aspx?ForumId=5", "Action", "AddTopic", "Title", "怎样安装 JDK？", "Remark", "");
+        string page = browser.Post("/AskQuestion.aspx?ForumId=5", "Action", "AddTopic", "Title", "怎样安装 JDK & JRE？", "Remark", "");
 
-        DataRow topic = site.Query("SELECT * FROM t_Topics WHERE Title = '怎样安装 JDK？'").Rows[0];
+        DataRow topic = site.Query("SELECT * FROM t_Topics WHERE Title = '怎样安装 JDK & JRE？'").Rows[0];
         int id = (int)topic["TopicId"];
         Assert.Equal("/TopicView.aspx?TopicId=" + id, browser.Url.PathAndQuery);
+        Assert.Contains("怎样安装 JDK &amp; JRE？", page);
         string xml = (string)topic["Content"];
-        Assert.Contains("<Content>怎样安装 JDK？</Content>", xml);
+        Assert.Contains("<Content>怎样安装 JDK &amp; JRE？</Content>", xml);
         Assert.Contains("ForumId=\"5\"", xml);
         Assert.Contains("Id=\"" + id + "\"", xml);
         int eventId = int.Parse(System.Text.RegularExpressions.Regex.Match(xml, "eventId=\"(\\d+)\"").Groups[1].Value);
@@ -83,6 +84,11 @@ public class StartTests
         page = anonymous.Get("/AskQuestion.aspx?ForumId=5");
         Assert.Equal("/Default.aspx", anonymous.Url.AbsolutePath);
         Assert.Contains("提问问题前请先登录", page);
+
+        page = anonymous.Post("/AskQuestion.aspx?ForumId=4", "Action", "AddTopic", "Title", "匿名的问题");
+        Assert.Equal("/Default.aspx", anonymous.Url.AbsolutePath);
+        Assert.Contains("提问问题前请先登录", page);
+        Assert.Equal(before, (int)site.Query("SELECT COUNT(*) FROM t_Topics").Rows[0][0]);
     }
 
     [Fact]

@@ -39,6 +39,11 @@ namespace FAQFrameworks
             {
                 return;
             }
+            // A form other than Login is taken only from a logged-in user; an anonymous one is left to its page.
+            if (action != "Login" && FAQContext.Current.User.UserId == 0)
+            {
+                return;
+            }
 
             ValidateList validates = new ValidateList();
             string[] fields = requiredFields[action];

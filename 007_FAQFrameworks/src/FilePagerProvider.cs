@@ -22,8 +22,8 @@ namespace FAQFrameworks
         public IEnumerable<int> ListPage(int pageIndex)
         {
             stream.Seek(pageIndex *4*PageSize, SeekOrigin.Begin);
-            int[] result = new int[PageSize];
-            for (int i = 0; i < PageSize ; i++)
+            int[] result = new int[System.Math.Min(PageSize, Count - pageIndex * PageSize)];
+            for (int i = 0; i < result.Length ; i++)
             {
                 result[i] = binaryReader.ReadInt32();
             }

@@ -17,7 +17,7 @@ namespace FAQFrameworks
             XmlElement title = doc.CreateElement("Title");
             topic.AppendChild(title);
             XmlElement titleContent = doc.CreateElement("Content");
-            titleContent.InnerXml = topicTitle;
+            titleContent.InnerText = topicTitle;
             title.AppendChild(titleContent);
             XmlElementDataElement element = new XmlElementDataElement(topic);
             element["@ForumId"].Value = intForumId;
