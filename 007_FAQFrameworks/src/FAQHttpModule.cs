@@ -39,8 +39,9 @@ namespace FAQFrameworks
             {
                 return;
             }
+            FAQContext context = FAQContext.Current;
             // A form other than Login is taken only from a logged-in user; an anonymous one is left to its page.
-            if (action != "Login" && FAQContext.Current.User.UserId == 0)
+            if (action != "Login" && context.User.UserId == 0)
             {
                 return;
             }
@@ -62,7 +63,6 @@ namespace FAQFrameworks
             }
 
             TopicManager topics = new TopicManager();
-            FAQContext context = FAQContext.Current;
             string url = SiteUrls.TopicView(context.TopicId);
             switch (action)
             {
