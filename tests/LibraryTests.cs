@@ -43,6 +43,11 @@ public class LibraryTests
         Assert.False(visitor.MoveFirstChild());
         Assert.True(visitor.MoveUp());
         Assert.Equal(a, visitor.GetValue().Path);
+
+        ForumDirectoryVisitor top = new ForumDirectoryVisitor(root);
+        Assert.True(top.MoveUp());
+        Assert.Equal(Path.GetDirectoryName(root), top.GetValue().Path);
+        Assert.Null(Record.Exception(() => new ForumDirectoryVisitor(Path.GetPathRoot(root))));
     }
 
     [Fact]
@@ -54,12 +59,16 @@ public class LibraryTests
             FilePagerProvider.AppendInt(file, i * 10);
         }
 
-        FilePagerProvider pager = new FilePagerProvider(file);
-        pager.PageSize = 2;
-        Assert.Equal(5, pager.Count);
-        Assert.Equal(3, pager.PageCount);
-        Assert.Equal(new[] { 30, 40 }, pager.ListPage(1));
-        Assert.Equal(new[] { 50 }, pager.ListPage(2));
+        using (FilePagerProvider pager = new FilePagerProvider(file))
+        {
+            pager.PageSize = 2;
+            Assert.Equal(5, pager.Count);
+            Assert.Equal(3, pager.PageCount);
+            Assert.Equal(new[] { 30, 40 }, pager.ListPage(1));
+            Assert.Equal(new[] { 50 }, pager.ListPage(2));
+        }
+        FilePagerProvider.AppendInt(file, 60);
+        Assert.Equal(24, new FileInfo(file).Length);
     }
 
     [Fact]

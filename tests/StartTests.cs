@@ -21,7 +21,8 @@ public class StartTests
 
         Assert.Equal("/ForumView.aspx?ForumId=4", browser.Url.PathAndQuery);
         Assert.Contains("登录成功", page);
-        Assert.Equal("2", browser.Cookie("ID"));
+        Assert.NotNull(browser.Cookie("ID"));
+        Assert.NotEqual("2", browser.Cookie("ID"));
         Assert.Contains("欢迎，bob", browser.Get("/Default.aspx"));
     }
 
@@ -55,10 +56,13 @@ public class StartTests
     public void AskingAQuestionStoresTheTopicAndItsEventAndOpensIt()
     {
         Browser browser = site.Visitor("carol", "carol123");
+        int next = (int)site.Query("SELECT MAX(TopicId) FROM t_Topics").Rows[0][0] + 1;
+        Assert.Contains("没有这个问题", browser.Get("/TopicView.aspx?TopicId=" + next));
         string page = browser.Post("/AskQuestion.aspx?ForumId=5", "Action", "AddTopic", "Title", "怎样安装 JDK & JRE？", "Remark", "");
 
         DataRow topic = site.Query("SELECT * FROM t_Topics WHERE Title = '怎样安装 JDK & JRE？'").Rows[0];
         int id = (int)topic["TopicId"];
+        Assert.Equal(next, id);
         Assert.Equal("/TopicView.aspx?TopicId=" + id, browser.Url.PathAndQuery);
         Assert.Contains("怎样安装 JDK &amp; JRE？", page);
         string xml = (string)topic["Content"];

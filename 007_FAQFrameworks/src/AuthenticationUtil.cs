@@ -1,6 +1,8 @@
 using System;
 using System.Text;
 using System.Security.Cryptography;
+using System.Web;
+using System.Web.Security;
 namespace FAQFrameworks
 {
     public class AuthenticationUtil
@@ -77,13 +79,22 @@ namespace FAQFrameworks
         //加密基本算法
         public static string EncodeUserId(int userId)
         {
-            return userId.ToString();
+            return HttpServerUtility.UrlTokenEncode(MachineKey.Protect(BitConverter.GetBytes(userId), "ID"));
         }
 
         //解密
         public static bool TryDecodeUserId(string str, out int i)
         {
-            return int.TryParse(str, out i);
+            i = 0;
+            try
+            {
+                i = BitConverter.ToInt32(MachineKey.Unprotect(HttpServerUtility.UrlTokenDecode(str), "ID"), 0);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
         }
     }
 }

@@ -51,7 +51,10 @@ namespace FAQFrameworks
             if (CacheManager.Init[GetKey(de)] == null)
             {
                 IDataElement result = GetElementFromDB(de);
-                CacheManager.Init[GetKey(de)] = result;
+                if (!result.IsEmpty)
+                {
+                    CacheManager.Init[GetKey(de)] = result;
+                }
                 return result;
             }
             else

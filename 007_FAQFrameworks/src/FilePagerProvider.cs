@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 namespace FAQFrameworks
 {
-    public class FilePagerProvider
+    public class FilePagerProvider : System.IDisposable
     {
         private BinaryReader binaryReader;
         private FileStream stream;
@@ -49,6 +49,11 @@ namespace FAQFrameworks
                 }
                 return result;
             }
+        }
+
+        public void Dispose()
+        {
+            binaryReader.Close();
         }
 
         public static void AppendInt(string filePath, int index)

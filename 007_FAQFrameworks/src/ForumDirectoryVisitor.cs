@@ -21,7 +21,7 @@ namespace FAQFrameworks
                     fileList = paths;
                     for (int i = 0; i < fileList.Length; i++)
                     {
-                        if (fileList[i] == currentPath)
+                        if (fileList[i] == currentPath.TrimEnd(Path.DirectorySeparatorChar))
                         {
                             index = i;
                             return true;
@@ -45,6 +45,15 @@ namespace FAQFrameworks
             mypath = mypath.TrimEnd(Path.DirectorySeparatorChar);
             //找到最后一个反斜杠
             int index = mypath.LastIndexOf(Path.DirectorySeparatorChar);
+            if (index < 0)
+            {
+                return null;
+            }
+            //父目录是根目录时保留它的反斜杠
+            if (index == mypath.IndexOf(Path.DirectorySeparatorChar))
+            {
+                index++;
+            }
             string pfullPath = mypath.Substring(0, index);
             return pfullPath;
         }

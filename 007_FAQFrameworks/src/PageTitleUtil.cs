@@ -4,9 +4,7 @@ namespace FAQFrameworks {
     public class PageTitleUtil {
         public static string Default { 
             get {
-                // Joins the parts with "-", so the result carries a doubled dash after the
-                // literal's own trailing dash.
-                return PageTitleUtil.Join("首页-", PageTitleUtil.SiteName);
+                return PageTitleUtil.Join("首页", PageTitleUtil.SiteName);
             }
         }
         public static string TopicTitle {
@@ -31,7 +29,7 @@ namespace FAQFrameworks {
 
         public static string AskQuestion {
             get {
-                return Join("提问问题-", SiteName);
+                return Join("提问问题", SiteName);
             }
         }
 

@@ -27,15 +27,14 @@ namespace FAQFrameworks
 
         public void ValidateHandler(object sender, ValidateEventArgs e)
         {
-            // A non-string or null Value becomes null here, and IsMatch then throws
-            // ArgumentNullException.
+            // A non-string or null Value becomes null here and fails the validation.
             var dataValue = Value as String;
-            var result = this.regex.IsMatch(dataValue);
+            var result = dataValue != null && this.regex.IsMatch(dataValue);
 
             e.Continue = Continue;
 
-            // IsValid is only ever cleared, so a failure from an earlier handler survives a later
-            // match.
+            // IsValid is only ever cleared here; ValidateList keeps a failure from an earlier handler
+            // after a later match.
             if (!result)
             {
                 e.IsValid = false;

@@ -79,7 +79,10 @@ namespace FAQFrameworks
             if (CacheManager.Init[GetKey(topicId)] == null)
             {
                 IDataElement result = GetElementFromDB(topicId);
-                CacheManager.Init[GetKey(topicId)] = result;
+                if (!result.IsEmpty)
+                {
+                    CacheManager.Init[GetKey(topicId)] = result;
+                }
                 return result;
             }
             else
@@ -129,7 +132,7 @@ namespace FAQFrameworks
             ContentManager cm = new ContentManager();
             IDataElement newRemark= cm.CreateContent(topic["Remarks"], remark);
             EventManager em = new EventManager();
-            Event eventElement = em.CreateEvent((int)EventType.InsertReply, "插入回帖");
+            Event eventElement = em.CreateEvent((int)EventType.InsertRemark, "插入补充");
             newRemark["@eventId"] = (IntDataElement)eventElement.EventId;
             topic["Remarks"].Add(newRemark);
             PhysicalDataProvider.DataService.Update(topic);

@@ -29,9 +29,12 @@ namespace FAQFrameworks
 
         public virtual void OnValidate()
         {
+            isValid = true;
+            list.Clear();
             foreach (ValidateHandler item in this.validateList)
             {
                 e.Continue = true;
+                e.IsValid = true;
                 item(this.obj, e);
                 if (!e.IsValid)
                 {
