@@ -20,9 +20,10 @@ namespace AccessGrant
             get
             {
                 string key = GetKey(x, y);
-                // Reading a pair that was never set throws KeyNotFoundException instead of
-                // returning NotSet.
-                return dic[key];
+                // Reading a pair that was never set gives NotSet.
+                PermissionSet result;
+                dic.TryGetValue(key, out result);
+                return result;
             }
             set
             {

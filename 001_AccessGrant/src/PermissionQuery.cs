@@ -46,8 +46,8 @@ namespace AccessGrant
                 }
 
                 Dictionary<int, PermissionSet> accDic = new Dictionary<int, PermissionSet>();
-                // Every account listed gets an entry, so the matrix lookup cannot miss a key
-                // filled above.
+                // Every account listed gets an entry; a permission missing from the permissions
+                // table reads as NotSet.
                 foreach (int accountId in ListAccount())
                 {
                     accDic[accountId] = matrix[accountId, per];
