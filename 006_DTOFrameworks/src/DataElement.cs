@@ -384,9 +384,9 @@ namespace DTOFrameworks
             {
                 // Throws NullReferenceException when the wrapped object is null.
                 Type type = obj.GetType();
-                // A type with an indexer named Item takes every key through that indexer, and its
-                // named properties are then never reached by this lookup.
-                PropertyInfo prop = type.GetProperty("Item");
+                // A type with a string indexer named Item takes every key through that indexer, and
+                // its named properties are then never reached by this lookup.
+                PropertyInfo prop = type.GetProperty("Item", new Type[] { typeof(string) });
                 if (prop != null)
                 {
                     object temp =  prop.GetValue(this.obj, new object[] { attrName });
@@ -408,13 +408,12 @@ namespace DTOFrameworks
             set
             {
                 Type type = obj.GetType();
-                PropertyInfo prop = type.GetProperty("Item");
+                PropertyInfo prop = type.GetProperty("Item", new Type[] { typeof(string) });
 
                 if (prop != null)
                 {
-                   // The IDataElement wrapper itself is stored, not its Value, so the target
-                   // indexer must accept that type.
-                   prop.SetValue(this.obj, value, new object[] { attrName });
+                   // The wrapped Value is stored, not the IDataElement wrapper itself.
+                   prop.SetValue(this.obj, value.Value, new object[] { attrName });
                 }
                 else
                 {
@@ -425,7 +424,7 @@ namespace DTOFrameworks
                         base[attrName] = value;
                         return;
                     }
-                    prop.SetValue(this.obj, value, null);
+                    prop.SetValue(this.obj, value.Value, null);
                 }
             }
         }
@@ -476,7 +475,7 @@ namespace DTOFrameworks
 
         public override IEnumerator GetEnumerator()
         {
-            foreach (object temp in array)
+            foreach (object temp in array ?? new object[0])
             {
                 if (temp is IDataElement)
                 {

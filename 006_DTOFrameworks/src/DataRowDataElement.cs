@@ -36,8 +36,8 @@ namespace DTOFrameworks
             }
             set
             {
-                // The wrapper itself is written into the cell, not its Value.
-                row[attrName] = value;
+                // The wrapped Value is written into the cell, not the wrapper itself.
+                row[attrName] = value.Value;
             }
         }
 

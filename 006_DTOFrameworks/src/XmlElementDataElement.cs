@@ -141,8 +141,8 @@ namespace DTOFrameworks
         }
 
         /// <summary>
-        /// Each segment is appended as a new child, even where an element of that name already
-        /// exists; e.g. "a/b" adds a under this node and b under a, and returns b.
+        /// Each segment reuses the first child element of that name and appends a new one only where
+        /// none exists; e.g. "a/b" with a present adds b under that a, and returns b.
         /// </summary>
         private XmlElement CreateElement(string attrName)
         {
@@ -152,8 +152,12 @@ namespace DTOFrameworks
             XmlElement added;
             foreach (string str in arr)
             {
-                added = Document.CreateElement(str);
-                temp.AppendChild(added);
+                added = temp[str];
+                if (added == null)
+                {
+                    added = Document.CreateElement(str);
+                    temp.AppendChild(added);
+                }
                 temp = added;
             }
             return temp;
