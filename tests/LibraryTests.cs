@@ -72,6 +72,14 @@ public class LibraryTests
     }
 
     [Fact]
+    public void RepliesOfAQuestionWithoutRepliesGiveNoOtherAnswers()
+    {
+        IDataElement replys = new JaldaTec.Web.Controls.ReplysDataElement(new EmptyDataElement());
+
+        Assert.Empty(replys["OtherAnswers"]);
+    }
+
+    [Fact]
     public void DataElementFactoryReadsAnXmlFile()
     {
         string file = Path.Combine(NewFolder(), "topic.xml");

@@ -16,7 +16,7 @@ namespace JaldaTec.Web.Controls
         // 其他人的回复排序的数据，方便让当前用户回复的数据有序的加入进来
         private SortedDictionary<object, IDataElement> sortedDic;
 
-        private List<IDataElement> list;
+        private List<IDataElement> list = new List<IDataElement>();
         public ReplysDataElement(IDataElement replys) : base(replys)
         {
             // 创建字典对象
@@ -101,8 +101,7 @@ namespace JaldaTec.Web.Controls
                 }
                 if (attrName == "OtherAnswers")
                 {
-                    // list is created only when the replies are non-empty. On empty replies,
-                    // OtherAnswers throws NullReferenceException.
+                    // On empty replies, OtherAnswers is an empty array.
                     ArrayDataElement ade = new ArrayDataElement(list.ToArray());
                     return ade;
                 }

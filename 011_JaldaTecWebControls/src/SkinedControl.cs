@@ -10,7 +10,7 @@ namespace JaldaTec.Web.Controls
     /// The control loads a theme's .ascx skin and forwards DataElement to it, so DataElement is
     /// usable only after OnInit.
     /// </summary>
-    [ToolboxData("<{0}:SkinedWebControl runat=server />")]
+    [ToolboxData("<{0}:SkinedControl runat=server />")]
     public class SkinedControl : TemplateControl, IDataElementBinder
     {
         private DataElementControl ctr;
@@ -32,9 +32,8 @@ namespace JaldaTec.Web.Controls
         {
             // 根据皮肤名称和主题确定一个虚拟路径
             string skinPath = "~/Themes/{0}/{1}.ascx";
-            // Theme always comes from ThemeConfig.Theme, not from the value assigned to the
-            // property. For example, Skin "Reply" with theme "Blue" gives
-            // "~/Themes/Blue/Reply.ascx".
+            // Theme is the value assigned to the property, else ThemeConfig.Theme. For example,
+            // Skin "Reply" with theme "Blue" gives "~/Themes/Blue/Reply.ascx".
             string p = string.Format(skinPath, Theme, Skin);
 
             // 取得主题中的皮肤文件路径
@@ -68,13 +67,13 @@ namespace JaldaTec.Web.Controls
             }
         }
         /// <summary>
-        /// The setter stores theme, but the getter never reads it.
+        /// The assigned theme, or ThemeConfig.Theme when none is assigned.
         /// </summary>
         public string Theme
         {
             get
             {
-                return ThemeConfig.Theme;
+                return string.IsNullOrEmpty(theme) ? ThemeConfig.Theme : theme;
             }
             set
             {
