@@ -21,25 +21,25 @@ public partial class AccountTable : System.Web.UI.Page
         if(acc <= 0) return;
         PermissionQuery query = new PermissionQuery();
         var objlist = query.ListObject();
-        var acclist = query.ListPermission();
+        var perlist = query.ListPermission();
 
         HtmlTableRow row=new HtmlTableRow ();
         HtmlTableCell cell = new HtmlTableCell();
         // The corner cell labels both axes: rows are boards and columns are permission kinds.
         cell.InnerText = "板块\\权限";
         row.Cells.Add(cell);
-        foreach(int acctitle in acclist)
+        foreach(int pertitle in perlist)
         {
             cell = new HtmlTableCell();
-            cell.InnerText = acctitle.ToString();
+            cell.InnerText = pertitle.ToString();
             row.Cells.Add(cell);
         }
         tbAccountTable.Rows.Add(row);
-        foreach (int objitle in objlist)
+        foreach (int objtitle in objlist)
         {
             row = new HtmlTableRow();
             cell = new HtmlTableCell();
-            cell.InnerText = objitle.ToString();
+            cell.InnerText = objtitle.ToString();
             row.Cells.Add(cell);
             tbAccountTable.Rows.Add(row);
         }
@@ -51,10 +51,10 @@ public partial class AccountTable : System.Web.UI.Page
         foreach(int objtitle in objlist)
         {
             permissionRow = tbAccountTable.Rows[rowIndex++];
-            foreach(int acctitle in acclist)
+            foreach(int pertitle in perlist)
             {
                 permissionCell = new HtmlTableCell();
-                var pset=query[objtitle,acc,acctitle];
+                var pset=query[objtitle,acc,pertitle];
                 permissionCell.InnerText = pset.ToString();
                 permissionRow.Cells.Add(permissionCell);
             }

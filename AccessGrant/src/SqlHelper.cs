@@ -39,9 +39,9 @@ namespace AccessGrant
                 command.Parameters.AddRange(commandParameters);
                 command.CommandText = sql;
                 conn.Open();
-                int num = command.ExecuteNonQuery();
+                int result = command.ExecuteNonQuery();
                 conn.Close();
-                return num;
+                return result;
             }
         }
 

@@ -38,7 +38,7 @@ namespace FAQFrameworks
             if (!result)
             {
                 e.IsValid = false;
-                e.Messsge = Message;
+                e.Message = Message;
             }
         }
     }

@@ -32,7 +32,7 @@ namespace FAQFrameworks
             if (string.IsNullOrEmpty(str))
             {
                 e.IsValid = false;
-                e.Messsge = this.Message;
+                e.Message = this.Message;
             }
         }
     }

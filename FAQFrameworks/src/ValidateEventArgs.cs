@@ -5,7 +5,7 @@ namespace FAQFrameworks
     public class ValidateEventArgs : EventArgs
     {
         private ValidateList validates;
-        string messsge;
+        string message;
         public ValidateEventArgs(ValidateList validates)
         {
             this.validates = validates;
@@ -32,15 +32,15 @@ namespace FAQFrameworks
             set;
         }
 
-        public string Messsge
+        public string Message
         {
             get
             {
-                return this.messsge;
+                return this.message;
             }
             set
             {
-                this.messsge = value;
+                this.message = value;
                 if (!string.IsNullOrEmpty(value))
                 {
                     validates.list.Add(value);

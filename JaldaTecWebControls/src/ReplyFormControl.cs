@@ -62,12 +62,12 @@ namespace JaldaTec.Web.Controls
                     // skipped rather than blocking the form.
                     if (!replys.IsEmpty)
                     {
-                        IDataElement theReEvt;
+                        IDataElement replyEvt;
                         foreach(IDataElement tmp in replys["Content"])
                         {
-                            theReEvt=em.GetElement(tmp["@eventId"]);
+                            replyEvt=em.GetElement(tmp["@eventId"]);
                             // 如果回复数据可以访问并发现自己已经回复过了
-                            if(!theReEvt.IsEmpty && theReEvt["UserId"].Equals(userId))
+                            if(!replyEvt.IsEmpty && replyEvt["UserId"].Equals(userId))
                             {
                                 // 就不能再次回复了
                                 base.DataElement = new EmptyDataElement();

@@ -36,7 +36,7 @@ namespace JaldaTec.Web.Controls
                     // Each reply's user comes from its event element.
                     EventManager em = new EventManager();
                     // 得到回复的事件对象
-                    IDataElement repleEvt = em.GetElement(de["@eventId"]);
+                    IDataElement replyEvt = em.GetElement(de["@eventId"]);
 
                     // 如果是标准答案
                     if (de["@eventId"].Equals(replys["@top"]))
@@ -44,19 +44,19 @@ namespace JaldaTec.Web.Controls
                         // The accepted answer is taken first, even when the current user wrote it.
                         topAnswer = de;
                         // 缓存标准答案数据用户的编号
-                        userId = repleEvt["UserId"].Value;
+                        userId = replyEvt["UserId"].Value;
                         continue;
                     }
 
                     // 如果是回复者自己的事件则缓存起来
-                    if (repleEvt["UserId"].Equals(FAQContext.Current.User.UserId))
+                    if (replyEvt["UserId"].Equals(FAQContext.Current.User.UserId))
                     {
                         selfAnswer = de;
                         continue;
                     }
 
                     // 如果是其他人的回复，先缓存到一个字典中
-                    sortedDic[repleEvt["UserId"].Value] = de;
+                    sortedDic[replyEvt["UserId"].Value] = de;
                 }
 
                 // 如果有标准答案的用户，则从字典中移除

@@ -14,13 +14,13 @@ namespace JaldaTec.Web.Controls
             base.OnInit(e);
 
             // 得到当前要看的主题编号
-            int eventId = FAQContext.Current.TopicId;
+            int topicId = FAQContext.Current.TopicId;
 
             // 得到主题管理类
             TopicManager tm = new TopicManager();
 
             // 得到这个指定的编号的数据
-            IDataElement de = tm.GetElement(eventId);
+            IDataElement de = tm.GetElement(topicId);
 
             // 处理好以后设置进来
             base.DataElement = de;

@@ -14,8 +14,8 @@ namespace JaldaTec.Web.Controls
         {
             base.OnInit(e);
             UserManager u = new UserManager();
-            int UserId = FAQContext.Current.UserId;
-            IDataElement de = u.GetElement(UserId);
+            int userId = FAQContext.Current.UserId;
+            IDataElement de = u.GetElement(userId);
             base.DataElement = de;
         }
     }

@@ -46,9 +46,9 @@ namespace PhysicalDataProvider
         {
             string provider = ConfigurationManager.ConnectionStrings[NAME].ProviderName;
             XmlElementDataElement element = topic as XmlElementDataElement;
-            XmlWriterSettings settiings =new XmlWriterSettings();
-            settiings.Indent=true;
-            settiings.Encoding =Encoding.UTF8;
+            XmlWriterSettings settings =new XmlWriterSettings();
+            settings.Indent=true;
+            settings.Encoding =Encoding.UTF8;
             StringBuilder record=new StringBuilder();
             XmlWriter writer= XmlWriter.Create(record);
             element.Document.Save(writer);
@@ -106,8 +106,8 @@ namespace PhysicalDataProvider
         {
             string provider = ConfigurationManager.ConnectionStrings[NAME].ProviderName;
             XmlElementDataElement element = topic as XmlElementDataElement;
-            XmlWriterSettings settiings = new XmlWriterSettings();
-            settiings.Indent = true;
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = true;
             StringBuilder record = new StringBuilder();
             XmlWriter writer = XmlWriter.Create(record);
             element.Document.Save(writer);

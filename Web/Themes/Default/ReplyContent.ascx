@@ -1,4 +1,4 @@
-<%@ Control Language="C#" Inherits="JaldaTec.Web.Controls.RelpyContentControl" %>
+<%@ Control Language="C#" Inherits="JaldaTec.Web.Controls.ReplyContentControl" %>
 <jt:NormalContent runat="server">
     <div class="reply"><%# StringEncoder.ContentToHtml(DataElement.ToString()) %></div>
     <jt:EnumerableElementView runat="server" DataElement='<%# DataElement["Conclusion"] %>'>

@@ -3,7 +3,7 @@ using FAQFrameworks;
 
 namespace JaldaTec.Web.Controls
 {
-    public class RelpyContentControl : DataElementControl
+    public class ReplyContentControl : DataElementControl
     {
         public override DTOFrameworks.IDataElement DataElement
         {
@@ -17,7 +17,7 @@ namespace JaldaTec.Web.Controls
                 // real replies.
                 if (value != null && !value.IsEmpty)
                 {
-                    IDataElement myReplyDataElement = new RelpyContentDataElement(value);
+                    IDataElement myReplyDataElement = new ReplyContentDataElement(value);
                     base.DataElement = myReplyDataElement;
                 }
                 else
@@ -32,9 +32,9 @@ namespace JaldaTec.Web.Controls
     /// Wraps a reply so its "Conclusion" attribute resolves to a related element; every other name
     /// passes through.
     /// </summary>
-    public class RelpyContentDataElement : CustomDataElement
+    public class ReplyContentDataElement : CustomDataElement
     {
-        public RelpyContentDataElement(IDataElement de)
+        public ReplyContentDataElement(IDataElement de)
             : base(de)
         {
 
