@@ -33,24 +33,17 @@ public partial class Account_DAOQuery : System.Web.UI.UserControl
         }
 
         // Recursively list all forums.
+        int forumId = FAQFrameworks.FAQContext.Current.ForumId;
+        accountId = FAQFrameworks.FAQContext.Current.AccountId;
 
-        {
-            int forumId = FAQFrameworks.FAQContext.Current.ForumId;
-            accountId = FAQFrameworks.FAQContext.Current.AccountId;
+        ITreeVisitor<Forum> visitor = FAQFrameworks.ForumDataTableVisitor.CreateVisitor();
+        // Only ForumId is set, to place the visitor; the current forum itself gets no
+        // column, only its descendants.
+        Forum forum = new Forum();
+        forum.ForumId = forumId;
+        visitor.MoveTo(forum);
 
-            ITreeVisitor<Forum> visitor = FAQFrameworks.ForumDataTableVisitor.CreateVisitor();
-            {
-                // Only ForumId is set, to place the visitor; the current forum itself gets no
-                // column, only its descendants.
-                Forum group = new Forum();
-                group.ForumId = forumId;
-                visitor.MoveTo(group);
-
-                AddChildForums(visitor);
-            }
-        }
-
-
+        AddChildForums(visitor);
     }
 
     private void AddForum(Forum f)

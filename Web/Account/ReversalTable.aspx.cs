@@ -1,60 +1,55 @@
-#pragma warning disable 1591
+using System;
+using System.Collections.Generic;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using AccessGrant;
+using DTOFrameworks;
+using FAQFrameworks;
+using JaldaTec.GrantFrameworks;
 
-public class Account_ReversalTable : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
+public class Account_ReversalTable : Page, IRequiresSessionState {
 
     protected Account_DAOQuery DAOQuery1;
 
-    protected global::System.Web.UI.HtmlControls.HtmlTable aTable;
+    protected HtmlTable aTable;
 
     private int accountId;
 
-    private global::AccessGrant.PermissionQuery query;
+    private PermissionQuery query;
 
-    private global::System.Collections.Generic.IList<JaldaTec.GrantFrameworks.Permission> list;
+    private IList<Permission> list;
 
-    protected void Page_Load(object sender, System.EventArgs e) {
-        this.query = new global::AccessGrant.PermissionQuery();
+    protected void Page_Load(object sender, EventArgs e) {
+        this.query = new PermissionQuery();
         this.list = this.query.ListPermissions();
-        foreach (JaldaTec.GrantFrameworks.Permission permission in this.list) {
-            global::System.Web.UI.HtmlControls.HtmlTableRow row;
-            global::System.Web.UI.HtmlControls.HtmlTableCell cell;
-            row = new global::System.Web.UI.HtmlControls.HtmlTableRow();
-            cell = new global::System.Web.UI.HtmlControls.HtmlTableCell();
-            cell.InnerText = (permission.PermissionId + (":" + permission.PermissionName));
+        foreach (Permission permission in this.list) {
+            HtmlTableRow row = new HtmlTableRow();
+            HtmlTableCell cell = new HtmlTableCell();
+            cell.InnerText = permission.PermissionId + ":" + permission.PermissionName;
             row.Cells.Add(cell);
             this.aTable.Rows.Add(row);
         }
-        {
-            int forumId;
-            forumId = global::FAQFrameworks.FAQContext.Current.ForumId;
-            this.accountId = global::FAQFrameworks.FAQContext.Current.AccountId;
-            {
-                global::DTOFrameworks.ITreeVisitor<global::DTOFrameworks.Forum> visitor;
-                visitor = global::FAQFrameworks.ForumDataTableVisitor.CreateVisitor();
-                {
-                    global::DTOFrameworks.Forum f;
-                    f = new global::DTOFrameworks.Forum();
-                    f.ForumId = forumId;
-                    // Only the descendants of the current forum become columns; the forum itself
-                    // gets none.
-                    visitor.MoveTo(f);
-                    @f = visitor.GetValue();
-                    this.AddChildForums(visitor);
-                }
-            }
-        }
+        int forumId = FAQContext.Current.ForumId;
+        this.accountId = FAQContext.Current.AccountId;
+        ITreeVisitor<Forum> visitor = ForumDataTableVisitor.CreateVisitor();
+        Forum f = new Forum();
+        f.ForumId = forumId;
+        // Only the descendants of the current forum become columns; the forum itself
+        // gets none.
+        visitor.MoveTo(f);
+        f = visitor.GetValue();
+        this.AddChildForums(visitor);
     }
 
-    private void AddForum(global::DTOFrameworks.Forum forum) {
-        global::System.Web.UI.HtmlControls.HtmlTableCell header;
-        header = new global::System.Web.UI.HtmlControls.HtmlTableCell();
-        header.InnerText = (forum.ForumId + (":" + forum.ForumName));
+    private void AddForum(Forum forum) {
+        HtmlTableCell header = new HtmlTableCell();
+        header.InnerText = forum.ForumId + ":" + forum.ForumName;
         this.aTable.Rows[0].Cells.Add(header);
         // Permission rows are matched to columns by position, so this loop relies on this.list
         // keeping the order in which Page_Load added the rows.
         for (int index = 0; index < this.list.Count; index++) {
-            global::System.Web.UI.HtmlControls.HtmlTableCell cell;
-            cell = new global::System.Web.UI.HtmlControls.HtmlTableCell();
+            HtmlTableCell cell = new HtmlTableCell();
             cell.InnerText = this.query[forum.ForumId, this.accountId, this.list[index].PermissionId].ToString();
             // The offset of one assumes aTable already holds a header row ahead of the permission
             // rows, which also receives the forum headers through Rows[0]; without it the last
@@ -66,7 +61,7 @@ public class Account_ReversalTable : global::System.Web.UI.Page, global::System.
     /// <summary>
     /// Depth-first, pre-order walk: each forum's column comes before its children's columns.
     /// </summary>
-    private void AddChildForums(global::DTOFrameworks.ITreeVisitor<global::DTOFrameworks.Forum> visitor) {
+    private void AddChildForums(ITreeVisitor<Forum> visitor) {
         // With no child the visitor has not moved, so it returns without MoveUp.
         if (!visitor.MoveFirstChild()) {
             return;
@@ -82,5 +77,3 @@ public class Account_ReversalTable : global::System.Web.UI.Page, global::System.
         visitor.MoveUp();
     }
 }
-
-#pragma warning restore 1591
