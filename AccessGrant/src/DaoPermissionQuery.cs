@@ -69,8 +69,7 @@ namespace AccessGrant
         /// </summary>
         public static DaoPermissionQuery Init()
         {
-            DaoPermissionQuery query = new DaoPermissionQuery();
-            return query;
+            return new DaoPermissionQuery();
         }
 
         public PermissionSet this[int obj, int user, int per]

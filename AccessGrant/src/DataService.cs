@@ -20,8 +20,7 @@ namespace AccessGrant
         /// </summary>
         public static DataService GetData()
         {
-            DataService srv = new DataService();
-            return srv;
+            return new DataService();
         }
 
         private DataService()

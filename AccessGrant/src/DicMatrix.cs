@@ -34,8 +34,7 @@ namespace AccessGrant
 
         private string GetKey(int x, int y)
         {
-            string key = x + "_" + y;
-            return key;
+            return x + "_" + y;
         }
     }
 }

@@ -76,8 +76,7 @@ namespace DTOFrameworks
             }
             set
             {
-                string text = this.GetType().Name + "无法设值";
-                throw new DataElementException(text);
+                throw new DataElementException(this.GetType().Name + "无法设值");
             }
         }
 
@@ -89,13 +88,11 @@ namespace DTOFrameworks
         {
             get
             {
-                string text = "取值失败：" + this.GetType().Name + "无法从" + key + "键取值";
-                return new EmptyDataElement(text, this);
+                return new EmptyDataElement("取值失败：" + this.GetType().Name + "无法从" + key + "键取值", this);
             }
             set
             {
-                string text = "设值失败：" + this.GetType().Name + "无法在" + key + "键设值";
-                throw new DataElementException(text);
+                throw new DataElementException("设值失败：" + this.GetType().Name + "无法在" + key + "键设值");
             }
         }
 
@@ -103,20 +100,17 @@ namespace DTOFrameworks
         {
             get
             {
-                string text = "取值失败：" + this.GetType().Name + "无法从" + index + "数字索引取值";
-                return new EmptyDataElement(text, this);
+                return new EmptyDataElement("取值失败：" + this.GetType().Name + "无法从" + index + "数字索引取值", this);
             }
             set
             {
-                string text = "设值失败：" + this.GetType().Name + "无法在" + index + "数字索引设值";
-                throw new DataElementException(text);
+                throw new DataElementException("设值失败：" + this.GetType().Name + "无法在" + index + "数字索引设值");
             }
         }
 
         public virtual System.Collections.IEnumerable GetKeys()
         {
-            string text = "取键集合失败：" + this.GetType().Name + "无法取到键集合";
-            throw new DataElementException(text);
+            throw new DataElementException("取键集合失败：" + this.GetType().Name + "无法取到键集合");
         }
 
         private IDataElement parent = null;
@@ -168,8 +162,7 @@ namespace DTOFrameworks
         public virtual IDataElement Add(IDataElement de)
         {
             // de must not be null, since its type name is read to build the message.
-            string text = "添加元素失败：" + this.GetType().Name + "无法添加类型为" + de.GetType().Name + "的元素";
-            throw new DataElementException(text);
+            throw new DataElementException("添加元素失败：" + this.GetType().Name + "无法添加类型为" + de.GetType().Name + "的元素");
         }
 
         /// <summary>

@@ -6,8 +6,7 @@ namespace FAQFrameworks {
 
         public DataTable ListAllAccount() {
             // Loads every row and column of t_Accounts each call, with no filtering or paging.
-            var dataTable = PhysicalDataProvider.DataService.FillTable("SELECT * FROM t_Accounts");
-            return dataTable;
+            return PhysicalDataProvider.DataService.FillTable("SELECT * FROM t_Accounts");
         }
 
         public IDataElement ListAll() {

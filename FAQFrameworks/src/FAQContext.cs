@@ -17,10 +17,8 @@ namespace FAQFrameworks {
         /// inner context is null and members will throw.
         /// </summary>
         public static FAQContext Current {
-            get {                
-                    HttpContext httpContext = HttpContext.Current;
-                var instance = new FAQContext(httpContext);
-                return instance;
+            get {
+                return new FAQContext(HttpContext.Current);
             }
 
         }

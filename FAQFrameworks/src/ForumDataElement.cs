@@ -30,8 +30,7 @@ namespace FAQFrameworks
            get
            {
                ForumManager fm=new ForumManager();
-               IDataElement result= fm.GetElement(this["ParentId"]);
-               return result;
+               return fm.GetElement(this["ParentId"]);
            }
            set
            {

@@ -7,8 +7,7 @@ namespace FAQFrameworks
     {
         public static ITreeVisitor<Forum> CreateVisitor()
         {
-            ForumDataTableVisitor result=new ForumDataTableVisitor(PhysicalDataProvider.DataService.FillTable("SELECT * FROM t_Forums"));
-            return result;
+            return new ForumDataTableVisitor(PhysicalDataProvider.DataService.FillTable("SELECT * FROM t_Forums"));
         }
 
         //是有用数据库的数据，进行转化为内存中的树

@@ -136,8 +136,7 @@ namespace FAQFrameworks
         public object Clone()
         {
             string path = fileList[index];
-            ForumDirectoryVisitor visitor = new ForumDirectoryVisitor(path);
-            return visitor;
+            return new ForumDirectoryVisitor(path);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace FAQFrameworks {
         }
 
         public IDataElement GetValue() {
-            return new DTOFrameworks.ObjectDataElement(this.visitor.GetValue());
+            return new ObjectDataElement(this.visitor.GetValue());
         }
 
         public bool MoveTo(IDataElement t) {

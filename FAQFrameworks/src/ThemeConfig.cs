@@ -37,8 +37,7 @@ namespace FAQFrameworks
             {
                 ForumManager fm = new ForumManager();
                 int forumId = FAQContext.Current.ForumId;
-                string result= fm.GetTheme(forumId);
-                return result;
+                return fm.GetTheme(forumId);
             }
         }
 

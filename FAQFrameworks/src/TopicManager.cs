@@ -65,8 +65,7 @@ namespace FAQFrameworks
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(xml);
-            XmlElementDataElement element = new XmlElementDataElement(doc.DocumentElement);
-            return element;
+            return new XmlElementDataElement(doc.DocumentElement);
         }
 
         private string GetKey(IDataElement topicId)

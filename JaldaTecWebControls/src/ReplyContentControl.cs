@@ -5,7 +5,7 @@ namespace JaldaTec.Web.Controls
 {
     public class ReplyContentControl : DataElementControl
     {
-        public override DTOFrameworks.IDataElement DataElement
+        public override IDataElement DataElement
         {
             get
             {
@@ -48,8 +48,7 @@ namespace JaldaTec.Web.Controls
                 {
                     // Searches two levels up for the Conclusion content whose ref equals this
                     // reply's eventId, e.g. eventId 7 gives "Conclusion/Content[@ref=7]".
-                    IDataElement de = this.Parent.Parent["Conclusion/Content[@ref=" + this["@eventId"] + "]"];
-                    return de;
+                    return this.Parent.Parent["Conclusion/Content[@ref=" + this["@eventId"] + "]"];
                 }
 
                 return base[attrName];

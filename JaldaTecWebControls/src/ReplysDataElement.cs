@@ -102,8 +102,7 @@ namespace JaldaTec.Web.Controls
                 if (attrName == "OtherAnswers")
                 {
                     // On empty replies, OtherAnswers is an empty array.
-                    ArrayDataElement ade = new ArrayDataElement(list.ToArray());
-                    return ade;
+                    return new ArrayDataElement(list.ToArray());
                 }
                 return base[attrName];
             }
