@@ -472,7 +472,7 @@ namespace DTOFrameworks
             {
                 if (temp is IDataElement)
                 {
-                    yield return (IDataElement)temp;
+                    yield return temp;
                 }
                 else
                 {
