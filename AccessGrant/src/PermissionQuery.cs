@@ -29,19 +29,19 @@ namespace AccessGrant
                 // the number of accounts times permissions, not just the one asked for.
                 foreach (int acc in accountList)
                 {
-                    foreach (int pre in permissionList)
+                    foreach (int permission in permissionList)
                     {
-                        PermissionSet t_p = query[obj, acc, pre];
-                        int curt_obj = obj;
+                        PermissionSet t_p = query[obj, acc, permission];
+                        int current_obj = obj;
                         // Climbs parent forums until an explicit setting is found; forum id 0 ends
                         // the walk, and a forum missing from t_Forums also maps to parent 0.
-                        while (t_p == PermissionSet.NotSet && curt_obj != 0)
+                        while (t_p == PermissionSet.NotSet && current_obj != 0)
                         {
-                            curt_obj = GetParentObjId(curt_obj);
-                            t_p = query[curt_obj, acc, pre];
+                            current_obj = GetParentObjId(current_obj);
+                            t_p = query[current_obj, acc, permission];
                         }
 
-                        matrix[acc, pre] = t_p;
+                        matrix[acc, permission] = t_p;
                     }
                 }
 
@@ -53,7 +53,7 @@ namespace AccessGrant
                     accDic[accountId] = matrix[accountId, per];
                 }
 
-                PermissionSet currt_p = PermissionSet.NotSet;
+                PermissionSet current_p = PermissionSet.NotSet;
 
                 IList<int> parents = ListParentAccountId(account);
 
@@ -63,11 +63,11 @@ namespace AccessGrant
                 {
                     if (accDic.ContainsKey(p))
                     {
-                        currt_p = CoverPermission(currt_p, accDic[p]);
+                        current_p = CoverPermission(current_p, accDic[p]);
                     }
                 }
 
-                return currt_p;
+                return current_p;
             } 
         }
 
